@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ADF : MonoBehaviour {
+
+	void Set_Enable_ADF(bool enable)
+	{
+		enabled = enable;
+	}
+}

@@ -1,0 +1,2 @@
+// Stand-in for HOTween: StartScreenManager imports these namespaces and calls nothing in them.
+namespace Holoville.HOTween.Plugins { }
