@@ -67,8 +67,9 @@ public class GameTests
 	{
 		Play(level);
 		Assert.Contains(player, Program.Screen());
+		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Shows("btnPause.png") && Shows("btnCamera.png state 0"));
-		Assert.False(Shows("PAUSED") || Shows("btnEasy.png") || Shows("btnHard.png") || Shows("btnRealistic.png"));
+		Assert.False(Shows("btnEasy.png") || Shows("btnHard.png") || Shows("btnRealistic.png"));
 		Assert.DoesNotContain("has no receiver", log.ToString());
 	}
 
