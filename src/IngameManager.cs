@@ -85,6 +85,8 @@ public class IngameManager : MonoBehaviour {
 			icoRocket.hidden = true;
 		if(icoGrenade != null)
 			icoGrenade.hidden = true;
+		if(txtMachineGun == null || txtRocket == null || txtGrenade == null)
+			return;
 		// Texts are emptied rather than hidden; their values are saved first for OnEnable.
 		temp1 = txtMachineGun.text;
 		if(temp1 != null)
@@ -106,6 +108,9 @@ public class IngameManager : MonoBehaviour {
 		txtGrenade = text.addTextInstance( "0" , UIRelative.xPercentFrom(UIxAnchor.Left, 0.45f) , UIRelative.yPercentFrom(UIyAnchor.Top, 0.01f) , 0.5f );
 		icoGrenade = UIButton.create(mainMenuToolkit , "icoGrenade.png" , "icoGrenade.png" , 0 , 0);
 		icoGrenade.positionFromTopLeft(0.01f,0.4f);
+		// Grenades share the rocket counter's place, so they show only when enabled.
+		txtGrenade.hidden = !EnableGrenade;
+		icoGrenade.hidden = !EnableGrenade;
 		
 		txtMachineGun = text.addTextInstance( "0" , UIRelative.xPercentFrom(UIxAnchor.Left, 0.25f) , UIRelative.yPercentFrom(UIyAnchor.Top, 0.01f) , 0.5f );
 		icoMG = UIButton.create(mainMenuToolkit , "icoMachineGun.png" , "icoMachineGun.png" , 0 , 0);

@@ -69,6 +69,8 @@ public class GameTests
 		Assert.Contains(player, Program.Screen());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Shows("btnPause.png") && Shows("btnCamera.png state 0"));
+		Assert.False(Shows("icoGrenade.png"));
+		Assert.Single(Program.Screen(), line => line.EndsWith(" at 432,6"));
 		Assert.False(Shows("btnEasy.png") || Shows("btnHard.png") || Shows("btnRealistic.png"));
 		Assert.DoesNotContain("has no receiver", log.ToString());
 	}
