@@ -38,7 +38,7 @@ public class IngameManager : MonoBehaviour {
 	/// <summary>
 	/// Keeps the counter texts while the display is disabled, so OnEnable can put them back.
 	/// </summary>
-	private string temp1=string.Empty,temp2=string.Empty,temp3=string.Empty;
+	private string savedMachineGunText=string.Empty,savedRocketText=string.Empty,savedGrenadeText=string.Empty;
 	
 	void Start () {
 		drawGUI();
@@ -64,11 +64,11 @@ public class IngameManager : MonoBehaviour {
 		if(icoGrenade != null && txtGrenade.text != null  && EnableGrenade)
 			icoGrenade.hidden = false;
 		if(txtMachineGun.text != null && EnableMachineGun)
-			txtMachineGun.text = temp1;
+			txtMachineGun.text = savedMachineGunText;
 		if(txtRocket.text != null  && EnableRocket)
-			txtRocket.text = temp2;
+			txtRocket.text = savedRocketText;
 		if(txtGrenade.text != null  && EnableGrenade)
-			txtGrenade.text = temp3;
+			txtGrenade.text = savedGrenadeText;
 	}
 	
 	void OnDisable()
@@ -88,14 +88,14 @@ public class IngameManager : MonoBehaviour {
 		if(txtMachineGun == null || txtRocket == null || txtGrenade == null)
 			return;
 		// Texts are emptied rather than hidden; their values are saved first for OnEnable.
-		temp1 = txtMachineGun.text;
-		if(temp1 != null)
+		savedMachineGunText = txtMachineGun.text;
+		if(savedMachineGunText != null)
 			txtMachineGun.text = string.Empty;
-		temp2 = txtRocket.text;
-		if(temp2 != null)
+		savedRocketText = txtRocket.text;
+		if(savedRocketText != null)
 			txtRocket.text = string.Empty;
-		temp3 = txtGrenade.text;
-		if(temp3!=null)
+		savedGrenadeText = txtGrenade.text;
+		if(savedGrenadeText!=null)
 			txtGrenade.text = string.Empty;
 			
 	}
