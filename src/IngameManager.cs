@@ -151,17 +151,17 @@ public class IngameManager : MonoBehaviour {
 	/// </summary>
 	public void UpdateRocketCount(int val)
 	{
-		string mystring= txtRocket.text;
-		if(mystring != null)
+		string shownText= txtRocket.text;
+		if(shownText != null)
 			txtRocket.text = val.ToString();
 			
 		if(maxRocketCount < val)
 			maxRocketCount = val;
 		
-		if(maxRocketCount != 0 && mystring != null)
+		if(maxRocketCount != 0 && shownText != null)
 		{
-			float healthRate = (float)val/ (float)maxRocketCount;
-			if(healthRate <= 0.3f)	
+			float ammoRate = (float)val/ maxRocketCount;
+			if(ammoRate <= 0.3f)	
 			{
 				txtRocket.setColorForAllLetters(Color.red);
 			}
@@ -179,17 +179,17 @@ public class IngameManager : MonoBehaviour {
 	/// </summary>
 	public void UpdateGrenadeCount(int val)
 	{
-		string mystring= txtGrenade.text;
-		if(mystring != null)
+		string shownText= txtGrenade.text;
+		if(shownText != null)
 			txtGrenade.text = val.ToString();
 			
 		if(maxGrenadeCount < val)
 			maxGrenadeCount = val;
 		
-		if(maxGrenadeCount != 0 && mystring != null)
+		if(maxGrenadeCount != 0 && shownText != null)
 		{
-			float healthRate = (float)val/ (float)maxGrenadeCount;
-			if(healthRate <= 0.3f)	
+			float ammoRate = (float)val/ maxGrenadeCount;
+			if(ammoRate <= 0.3f)	
 			{
 				txtGrenade.setColorForAllLetters(Color.red);
 			}
@@ -206,17 +206,17 @@ public class IngameManager : MonoBehaviour {
 	/// </summary>
 	public void UpdateMachineGunCount(int val)
 	{
-		string mystring= txtMachineGun.text;
-		if(mystring != null)
+		string shownText= txtMachineGun.text;
+		if(shownText != null)
 			txtMachineGun.text = val.ToString();
 		
 		if(maxMachineGunCount < val)
 			maxMachineGunCount = val;
 		
-		if(maxMachineGunCount != 0 && mystring != null)
+		if(maxMachineGunCount != 0 && shownText != null)
 		{
-			float healthRate = (float)val/ (float)maxMachineGunCount;
-			if(healthRate <= 0.3f)	
+			float ammoRate = (float)val/ maxMachineGunCount;
+			if(ammoRate <= 0.3f)	
 			{
 				txtMachineGun.setColorForAllLetters(Color.red);
 			}
