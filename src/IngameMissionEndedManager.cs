@@ -16,7 +16,7 @@ public class IngameMissionEndedManager : MonoBehaviour {
 	/// <summary>
 	/// Shown on enable until UpdateKillReport replaces it.
 	/// </summary>
-	private string temp = "MISSION FAILED\n\n* 5 x Machine gun(s) destroyed\n* 10 x RPG(s) destroyed";
+	private string killReport = "MISSION FAILED\n\n* 5 x Machine gun(s) destroyed\n* 10 x RPG(s) destroyed";
 	// Use this for initialization
 	void Start () {
 		drawGUI();
@@ -31,7 +31,7 @@ public class IngameMissionEndedManager : MonoBehaviour {
 		// textReport exists only after Start. The report is reapplied every time the screen is
 		// enabled.
 		if(textReport != null && textReport.text != null)
-			textReport.text = temp;
+			textReport.text = killReport;
 	
 	}
 	
@@ -83,9 +83,9 @@ public class IngameMissionEndedManager : MonoBehaviour {
 	
 	public void UpdateKillReport( string Report)
 	{
-		// Kept in temp as well, so the report survives being disabled and enabled again.
+		// Kept in killReport as well, so the report survives being disabled and enabled again.
 		// textReport must already exist, so this may only be called after Start.
-		temp = Report;
+		killReport = Report;
 		textReport.text = Report;
 		
 	}
