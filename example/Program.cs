@@ -24,7 +24,7 @@ public static class Program
 		}
 	}
 
-	// The scene, as DESIGN.md lays it out; all views start inactive. The old scene's UI goes first.
+	// The scene; all views start inactive. The old scene's UI goes first.
 	public static void Build()
 	{
 		UIObject.all.Clear();
